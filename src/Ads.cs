@@ -91,7 +91,7 @@ public class Ads : MonoBehaviour {
 			PlayerPrefs.SetInt ("money", PlayerPrefs.GetInt ("money") + 5000);
 			PlayerPrefs.Save ();
 			// Money is saved before the display refresh so the UI reads the new total.
-			Upgrade_money.instance.Set_money ();
+			Start_Money.instance.Set_money ();
 			time = DateTime.Now;
 			PlayerPrefs.SetInt ("year", time.Year);
 			PlayerPrefs.SetInt ("month", time.Month);

@@ -75,7 +75,7 @@ public class Boss_ani : MonoBehaviour
 	private IEnumerator End_Result_timer()
 	{
 		yield return new WaitForSeconds(1f);
-		G_Audio_Manager.instance.Sound_Play(4, 1f);
+		Main_sound.instance.Sound_Play(4, 1f);
 		GamePlay.m_GamePlay.GameOver = true;
 		GamePlay.m_GamePlay.Result.gameObject.SetActive(value: true);
 	}

@@ -101,8 +101,8 @@ public class Main_UI : MonoBehaviour {
                 if (!Upgrade_UI.activeSelf)
                 {
                     Upgrade_UI.SetActive(true);
-                    Upgrade_money.instance.gameObject.SetActive(true);
-                    Upgrade_money.instance.Set_money();
+                    Start_Money.instance.gameObject.SetActive(true);
+                    Start_Money.instance.Set_money();
                 }
             }
             else if (mainmenu_camera.instance.state == STATE.STATE_QUIT)

@@ -31,6 +31,6 @@ public class Upgrade_Sel_UI : MonoBehaviour {
         mainmenu_camera.instance.menuOn = false;
         mainmenu_camera.instance.Selectmenu = false;
         this.gameObject.SetActive(false);
-        Upgrade_money.instance.gameObject.SetActive(false);   
+        Start_Money.instance.gameObject.SetActive(false);   
     }
 }

@@ -65,7 +65,7 @@ public class chanimation : MonoBehaviour
     IEnumerator Dead_Result_timer()
     {
         yield return new WaitForSeconds(2f);
-        G_Audio_Manager.instance.Sound_Play(5, 1f);
+        Main_sound.instance.Sound_Play(5, 1f);
         GamePlay.m_GamePlay.GameOver = true;
         GamePlay.m_GamePlay.Result.gameObject.SetActive(true);
     }

@@ -56,7 +56,7 @@ public class light_manager : MonoBehaviour
                 count = 0;
                 StopCoroutine("On_Light");
                 camera_manager.m_Camera.On_Shake(0.2f, 0.005f);
-                G_Audio_Manager.instance.Sound_Play(2, 1, false);
+                Main_sound.instance.Sound_Play(2, 1, false);
             }
             yield return new WaitForSeconds(timer);
             // Delays go 1.0, 0.8, 0.6, 0.4, 0.2, then 0.2 or 0.1 depending on the light count.
