@@ -98,6 +98,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public T GetComponent<T>() { foreach (Component c in comps) if (c is T t) return t; return default(T); }
+        public T[] GetComponents<T>() { return comps.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>()
         {
