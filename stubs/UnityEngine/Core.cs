@@ -263,6 +263,7 @@ namespace UnityEngine
             Input.mousePosition = Vector3.zero; Input.mouseButtonDown = false; Input.keys.Clear(); Input.touches = new Touch[0];
             Application.platform = RuntimePlatform.LinuxPlayer;
             AudioListener.volume = 1;
+            Advertisements.Advertisement.result = Advertisements.ShowResult.Skipped;
             PlayerPrefs.Clear();
             Random.rnd = new System.Random(1);
         }
