@@ -187,6 +187,27 @@ public class GameTests : Play
         Assert.Equal("game/num/" + (left - 1), Obj("Item_num0").GetComponentInChildren<Image>().sprite.name);
     }
 
+    static string Counter(string name)
+    {
+        return string.Concat(Obj(name).GetComponentsInChildren<Image>().Reverse().Select(i => i.sprite.name.Last()));
+    }
+
+    [Fact]
+    public void Item_counter_digits_follow_the_count()
+    {
+        Begin();
+        foreach (int n in new[] { 12, 105, 7 })
+        {
+            Item_manager.Im.Item_count[0] = n;
+            Frames(1);
+            Assert.Equal(n.ToString(), Counter("Item_num0"));
+        }
+        // While resting the counters show the run's totals.
+        Gp.item_num[0] = 31;
+        Gp.rest = true;
+        Until(() => Counter("Item_num0") == "31");
+    }
+
     [Fact]
     public void Bonus_and_double_pickups_follow_upgrades()
     {
