@@ -29,7 +29,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             GameObject s = (GameObject)(Object)original;
-            return (T)(Object)Engine.Clone(s, s.transform.parent, s.transform.localPosition, s.transform.localRotation, false);
+            return (T)(Object)Engine.Clone(s, null, s.transform.localPosition, s.transform.localRotation, false);
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
