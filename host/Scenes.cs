@@ -287,7 +287,7 @@ public static class Scenes
         GameObject skull = Monster("skull", "skull", typeof(skull), typeof(skull_ani), drop);
         GameObject jumbo = Monster("jumbo", "jumbo", typeof(jumbo), typeof(jumboani), drop);
         jumbo.GetComponent<jumbo>().Jumbo_save = Prefab(Obj("Jumbo_save", null, typeof(NavMeshAgent)));
-        GameObject fish = Monster("metalfish", "metalfish", typeof(metalfish), typeof(metalfishani), drop);
+        GameObject fish = Monster("metalfish", "Untagged", typeof(metalfish), typeof(metalfishani), drop);
         fish.GetComponent<metalfish>().Ani = fish.GetComponentInChildren<Animator>();
         GameObject gs = Obj("graves", null, typeof(graves));
         gs.GetComponent<graves>().C_Audio = Clips(3);
