@@ -348,6 +348,10 @@ public class GameTests : Play
         ani.SendMessage("Sommon_end");
         Frames(2);
         Assert.False(Gp.B_sommon);
+        Stand(new Vector3(3, 0, 3));
+        float far = Vector3.Distance(mb.transform.position, ch.player.transform.position);
+        Seconds(1);
+        Assert.True(Vector3.Distance(mb.transform.position, ch.player.transform.position) < far - 1);
 
         for (int i = 0; i < 3; i++)
         {

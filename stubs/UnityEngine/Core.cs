@@ -284,7 +284,7 @@ namespace UnityEngine
                 else if (frame > r.frame && time + 1e-6 >= r.until) Advance(r);
             }
             routines.RemoveAll(r => r.done);
-            foreach (AI.NavMeshAgent a in comps.OfType<AI.NavMeshAgent>().ToArray()) if (Alive(a)) a.Move();
+            foreach (AI.NavMeshAgent a in comps.OfType<AI.NavMeshAgent>().ToArray()) if (!a.destroyed && a.go.Live && a.go.activeInHierarchy) a.Move();
             Each("LateUpdate");
             foreach (Object o in doomed.ToArray()) Kill(o);
             doomed.Clear();
