@@ -13,6 +13,8 @@ public static class Scenes
     /// <summary>Objects built for the current scene, by name, inactive ones included.</summary>
     public static Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
 
+    static HashSet<GameObject> prefabs = new HashSet<GameObject>();
+
     static Transform canvas;
 
     public static void Register()
@@ -24,6 +26,7 @@ public static class Scenes
     public static void Build(int scene)
     {
         named.Clear();
+        prefabs.Clear();
         canvas = Ui("Canvas", null).transform;
         canvas.position = new Vector3(640, 360, 0);
         if (scene == 0) Title();
@@ -32,11 +35,13 @@ public static class Scenes
         else if (scene == 3) Game();
     }
 
-    /// <summary>A named object, or else an active one that the game made (a clone).</summary>
+    /// <summary>A named object that is no prefab's part, or else an active one that the game made (a clone).</summary>
     public static GameObject Find(string name)
     {
-        return named.TryGetValue(name, out GameObject g) && g != null ? g : GameObject.Find(name);
+        return named.TryGetValue(name, out GameObject g) && g != null && !InPrefab(g.transform) ? g : GameObject.Find(name);
     }
+
+    static bool InPrefab(Transform t) { return t != null && (prefabs.Contains(t.gameObject) || InPrefab(t.parent)); }
 
     static GameObject Obj(string name, Transform parent, params Type[] types)
     {
@@ -55,6 +60,7 @@ public static class Scenes
     static GameObject Prefab(GameObject g)
     {
         Engine.Prefab(g);
+        prefabs.Add(g);
         named.Remove(g.name);
         return g;
     }

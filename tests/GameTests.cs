@@ -344,7 +344,7 @@ public class GameTests : Play
         GameObject mb = GameObject.Find("middle_boss(Clone)");
         Assert.NotNull(mb);
         Assert.True(Gp.B_sommon);
-        GameObject ani = mb.GetComponentInChildren<middle_boss_ani>().gameObject;
+        GameObject ani = Obj("middle_boss_ani");
         ani.SendMessage("Sommon_end");
         Frames(2);
         Assert.False(Gp.B_sommon);
