@@ -44,13 +44,14 @@ public class GamePlay : MonoBehaviour
     }
 
     /// <summary>
-    /// A wave cleared or the middle boss dead: monsters die, the doors open for 5 s.
+    /// A wave cleared or the middle boss dead: monsters die, pickups go, the doors open for 5 s.
     /// </summary>
     public void Rest()
     {
         rest = true;
         monsters.m_monsters.allDead();
         graves.m_graves.Init_graves();
+        Item_manager.Im.All_Destroy();
         doors.m_doors.DoorOpen();
         Set_Alarm(2);
         StartCoroutine("Rest_timer");

@@ -369,6 +369,13 @@ public class GameTests : Play
         Assert.Equal(1, Gp.item_num[2]);
         Assert.True(Gp.rest);
         Assert.True(mb == null);
+
+        // The rest clears level 5's pickups: level 6's wave alone leads to level 7.
+        Assert.Empty(Wave());
+        Seconds(5);
+        Collect();
+        Seconds(5);
+        Assert.Equal(7, Gp.level);
     }
 
     [Fact]
