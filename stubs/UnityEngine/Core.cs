@@ -284,7 +284,7 @@ namespace UnityEngine
                 else if (frame > r.frame && time + 1e-6 >= r.until) Advance(r);
             }
             routines.RemoveAll(r => r.done);
-            foreach (AI.NavMeshAgent a in comps.OfType<AI.NavMeshAgent>().ToArray()) if (!a.destroyed && a.go.Live && a.go.activeInHierarchy) a.Move();
+            foreach (AI.NavMeshAgent a in comps.OfType<AI.NavMeshAgent>().ToArray()) if (Alive(a)) a.Move();
             Each("LateUpdate");
             foreach (Object o in doomed.ToArray()) Kill(o);
             doomed.Clear();
@@ -295,9 +295,9 @@ namespace UnityEngine
             if (nextScene >= 0) Load();
         }
 
-        static bool Alive(Component c) { return !c.destroyed && c.started && c.go.Live && c.go.activeInHierarchy; }
+        static bool Alive(Component c) { return !c.destroyed && c.go.Live && c.go.activeInHierarchy; }
         static IEnumerable<MonoBehaviour> Active() { return comps.OfType<MonoBehaviour>().Where(m => !m.destroyed && m.go.Live); }
-        static void Each(string message) { foreach (MonoBehaviour m in Active().ToArray()) if (Alive(m)) Call(m, message); }
+        static void Each(string message) { foreach (MonoBehaviour m in Active().ToArray()) if (m.started && Alive(m)) Call(m, message); }
 
         static void Load()
         {
