@@ -61,6 +61,7 @@ public class Alarm : MonoBehaviour {
 		I_Image.sprite = Sprites [s];
 		I_Image.SetNativeSize ();
 		time = t;
+		StopCoroutine ("out_timer");
 		StartCoroutine ("out_timer");
 	}
 }

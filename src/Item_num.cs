@@ -159,7 +159,7 @@ public class Item_num : MonoBehaviour {
 		}
 		// DestroyImmediate is needed so GetComponentsInChildren on the next line no longer returns
 		// the removed digit.
-		DestroyImmediate (Nums [count_Item1 - 1]);
+		DestroyImmediate (Nums [count_Item1 - 1].gameObject);
 		Nums = gameObject.GetComponentsInChildren<Image>();
 		ten_H_Item1 /= 10;
 		count_Item1--;

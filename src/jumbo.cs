@@ -55,8 +55,7 @@ public class jumbo : MonoBehaviour
 		ObjMat = this.gameObject.GetComponentInChildren<SpriteRenderer>().material;
 		ObjMat.color = new Color(ObjMat.color.r, ObjMat.color.g, ObjMat.color.b, 0f);
 		start = true;
-		// Damage 1 below level 4, else 2. Speed rises with level; from level 11 it stays at the
-		// default 0.
+		// Damage 1 below level 4, else 2. Speed rises with level, to 3 from level 8.
 		if (GamePlay.m_GamePlay.level < 4)
 		{
 			damage = 1;
@@ -73,7 +72,7 @@ public class jumbo : MonoBehaviour
 		{
 			speed = 2.5f;
 		}
-		else if (GamePlay.m_GamePlay.level < 11)
+		else
 		{
 			speed = 3f;
 		}

@@ -68,6 +68,7 @@ public class middle_boss : MonoBehaviour
 				alpha = 1f;
 				hitupdown *= -1;
 			}
+			ObjMat.color = new Color(ObjMat.color.r, ObjMat.color.g, ObjMat.color.b, alpha);
 		}
 		if (ani.GetBool("Dead"))
 		{

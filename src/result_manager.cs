@@ -263,7 +263,7 @@ public class result_manager : MonoBehaviour {
                 I_Golds.gameObject.GetComponent<RectTransform>().localPosition = new Vector2(0, -24);
                 I_Golds.SetNativeSize();
             }
-            else if (I_Golds.sprite != Golds_img[1] && f_savemoney > 500 && f_savemoney < 1000)
+            else if (I_Golds.sprite != Golds_img[1] && f_savemoney >= 500 && f_savemoney <= 1000)
             {
                 I_Golds.sprite = Golds_img[1];
                 I_Golds.gameObject.GetComponent<RectTransform>().localPosition = new Vector2(0, 0);
