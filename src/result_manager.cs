@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using SceneNg = UnityEngine.SceneManagement.SceneManager;
+using UnityEngine.SceneManagement;
 
 public class result_manager : MonoBehaviour {
     public static result_manager instance;
@@ -136,14 +136,14 @@ public class result_manager : MonoBehaviour {
         {
             if(go_state == 0)
             {
-                SceneNg.LoadScene(2);
+                SceneManager.LoadScene(2);
             }
             else
             {
                 // Going home sets nextScene to 1 before loading scene 2. Retry loads scene 2
                 // without setting it.
                 Game_Save.Gs.nextScene = 1;
-                SceneNg.LoadScene(2);
+                SceneManager.LoadScene(2);
             }
         }
 
