@@ -55,7 +55,7 @@ public class Boss : MonoBehaviour
 		ani = this.gameObject.GetComponentInChildren<Animator>();
 		// Replaces the prefab reference with a live instance; projectiles and ghosts are parented
 		// to it, and bossball finds it by the name "Etcs(Clone)".
-		Etcs = Object.Instantiate(Etcs, Etcs.transform.position, Etcs.transform.rotation);
+		Etcs = Instantiate(Etcs, Etcs.transform.position, Etcs.transform.rotation);
 		ObjMat.color = new Color(ObjMat.color.r, ObjMat.color.g, ObjMat.color.b, 1f);
 		state = -1;
 		count = 0;
@@ -110,8 +110,8 @@ public class Boss : MonoBehaviour
 			for (int i = 0; i < 4; i++)
 			{
 				Vector3 position = new Vector3(this.transform.position.x, 0.03f, this.transform.position.z);
-				GameObject t = Object.Instantiate(thunderSDB, position, thunderSDB.transform.rotation, Etcs.transform);
-				t.GetComponent<thunderSDB>().Set_Init(5 - Get_Count(), start_angle + (float)(90 * i) + (float)(15 * Get_Count()), position);
+				GameObject t = Instantiate(thunderSDB, position, thunderSDB.transform.rotation, Etcs.transform);
+				t.GetComponent<thunderSDB>().Set_Init(5 - Get_Count(), start_angle + 90 * i + 15 * Get_Count(), position);
 			}
 			// Count_Up runs here every frame while count < 4, so waves come on consecutive frames
 			// unless the animation event also raises count.
@@ -124,7 +124,7 @@ public class Boss : MonoBehaviour
 			if (++timer > 3)
 			{
 				Vector3 position2 = new Vector3(this.transform.position.x, 0.9f, this.transform.position.z);
-				GameObject gameObject = Object.Instantiate(Ball, position2, Ball.transform.rotation, Etcs.transform);
+				GameObject gameObject = Instantiate(Ball, position2, Ball.transform.rotation, Etcs.transform);
 				gameObject.GetComponent<bossball>().Set_Init(0.05f, Random.Range(0, 360), 0);
 				count++;
 				timer = 0;
@@ -156,18 +156,18 @@ public class Boss : MonoBehaviour
 		if (num == 1)
 		{
 			Sound_Play(1, 1f);
-			ani.SetBool("Attack", value: true);
+			ani.SetBool("Attack", true);
 			start_angle = Random.Range(0, 360);
 			StartCoroutine("At1_timer");
 		}
 		else if (num == 2)
 		{
 			Sound_Play(2, 1f);
-			ani.SetBool("Attack2", value: true);
+			ani.SetBool("Attack2", true);
 		}
 		else if (num == 3)
 		{
-			ani.SetBool("Attack3", value: true);
+			ani.SetBool("Attack3", true);
 		}
 		count = 0;
 		state = num;
@@ -201,7 +201,7 @@ public class Boss : MonoBehaviour
 	{
 		rtime = Random.Range(1f, 2f);
 		StartCoroutine("M_B_State0");
-		ani.SetBool("Rest", value: false);
+		ani.SetBool("Rest", false);
 		nav.Resume();
 		state = 0;
 	}
@@ -211,16 +211,16 @@ public class Boss : MonoBehaviour
 		Start_State0();
 		state = 0;
 		GamePlay.m_GamePlay.B_sommon = false;
-		ani.SetBool("Come", value: false);
+		ani.SetBool("Come", false);
 	}
 
 	public void Start_State4()
 	{
 		rtime = Random.Range(1f, 2f);
-		ani.SetBool("Attack", value: false);
-		ani.SetBool("Attack2", value: false);
-		ani.SetBool("Attack3", value: false);
-		ani.SetBool("Rest", value: true);
+		ani.SetBool("Attack", false);
+		ani.SetBool("Attack2", false);
+		ani.SetBool("Attack3", false);
+		ani.SetBool("Rest", true);
 		StartCoroutine("M_B_State4");
 		count = 0;
 		state = 4;
@@ -228,11 +228,11 @@ public class Boss : MonoBehaviour
 
 	public void Hit_End()
 	{
-		ani.SetBool("Hit", value: false);
-		ani.SetBool("Attack", value: false);
-		ani.SetBool("Attack2", value: false);
-		ani.SetBool("Attack3", value: false);
-		ani.SetBool("Rest", value: false);
+		ani.SetBool("Hit", false);
+		ani.SetBool("Attack", false);
+		ani.SetBool("Attack2", false);
+		ani.SetBool("Attack3", false);
+		ani.SetBool("Rest", false);
 		state = 0;
 		nav.Resume();
 		// Longer wait (2-3 s) after being hit than after a rest (1-2 s).
@@ -263,7 +263,7 @@ public class Boss : MonoBehaviour
 		{
 			Ghost.GetComponent<ghost>().updown = true;
 		}
-		Object.Instantiate(Ghost, position, Ghost.transform.rotation, Etcs.transform);
+		Instantiate(Ghost, position, Ghost.transform.rotation, Etcs.transform);
 	}
 
 	private void OnTriggerEnter(Collider other)
@@ -280,19 +280,19 @@ public class Boss : MonoBehaviour
 				// agent or coroutines.
 				if (hp <= 0)
 				{
-					Sound_Play(3, 1f, ran: true);
+					Sound_Play(3, 1f, true);
 					camera_manager.m_Camera.On_B_Sommon(this.transform.position);
-					ani.SetBool("Dead", value: true);
+					ani.SetBool("Dead", true);
 					return;
 				}
 				nav.Stop();
-				Sound_Play(3, 1f, ran: true);
+				Sound_Play(3, 1f, true);
 				state = -5;
 				hit = true;
 				// Named coroutines must be stopped by the same string they were started with.
 				StopCoroutine("M_B_State0");
 				StopCoroutine("M_B_State4");
-				ani.SetBool("Hit", value: true);
+				ani.SetBool("Hit", true);
 			}
 		}
 		else if (other.tag == "Skill2" && !ani.GetBool("Hit") && !ani.GetBool("Dead") && !ch.player.boosattack)
@@ -301,19 +301,19 @@ public class Boss : MonoBehaviour
 			hp--;
 			if (hp <= 0)
 			{
-				Sound_Play(3, 1f, ran: true);
+				Sound_Play(3, 1f, true);
 				camera_manager.m_Camera.On_B_Sommon(this.transform.position);
-				ani.SetBool("Dead", value: true);
+				ani.SetBool("Dead", true);
 				return;
 			}
 			nav.Stop();
-			Sound_Play(3, 1f, ran: true);
+			Sound_Play(3, 1f, true);
 			ch.player.boosattack = true;
 			state = -5;
 			hit = true;
 			StopCoroutine("M_B_State0");
 			StopCoroutine("M_B_State4");
-			ani.SetBool("Hit", value: true);
+			ani.SetBool("Hit", true);
 		}
 	}
 }

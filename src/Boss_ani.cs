@@ -77,6 +77,6 @@ public class Boss_ani : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		Main_sound.instance.Sound_Play(4, 1f);
 		GamePlay.m_GamePlay.GameOver = true;
-		GamePlay.m_GamePlay.Result.gameObject.SetActive(value: true);
+		GamePlay.m_GamePlay.Result.gameObject.SetActive(true);
 	}
 }

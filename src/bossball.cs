@@ -31,7 +31,7 @@ public class bossball : MonoBehaviour
 		// is still assigned this frame.
 		if (num < -12f || num > 12f || num2 > 12f || num2 < -12f)
 		{
-			Object.Destroy(this.gameObject);
+			Destroy(this.gameObject);
 		}
 		this.transform.position = position;
 		this.transform.Rotate(0f, 0f, 0.3f);
@@ -59,10 +59,10 @@ public class bossball : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			Vector3 position = new Vector3(this.transform.position.x, 0.9f, this.transform.position.z);
-			GameObject gameObject = Object.Instantiate(Ball, position, Ball.transform.rotation, Etcs.transform);
-			gameObject.GetComponent<bossball>().Set_Init(0.1f, angle + (float)(90 * i), 1);
+			GameObject gameObject = Instantiate(Ball, position, Ball.transform.rotation, Etcs.transform);
+			gameObject.GetComponent<bossball>().Set_Init(0.1f, angle + 90 * i, 1);
 		}
-		Object.Destroy(this.gameObject);
+		Destroy(this.gameObject);
 	}
 
 	private void OnTriggerEnter(Collider other)

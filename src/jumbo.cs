@@ -43,7 +43,7 @@ public class jumbo : MonoBehaviour
 	{
 		// The NavMeshAgent lives on a separate spawned object; this sprite follows it in Update
 		// and jumboani destroys it on death.
-		Jumbo_save = Object.Instantiate(Jumbo_save, this.transform.position, Jumbo_save.transform.rotation, GameObject.Find("monsters").gameObject.transform);
+		Jumbo_save = Instantiate(Jumbo_save, this.transform.position, Jumbo_save.transform.rotation, GameObject.Find("monsters").gameObject.transform);
 		nav = Jumbo_save.GetComponent<NavMeshAgent>();
 		ani = this.gameObject.GetComponentInChildren<Animator>();
 		state = 0;
@@ -51,7 +51,7 @@ public class jumbo : MonoBehaviour
 		pdis = 0f;
 		mdis = 0f;
 		O_Mark = this.gameObject.GetComponentInChildren<mark>();
-		O_Mark.gameObject.SetActive(value: false);
+		O_Mark.gameObject.SetActive(false);
 		ObjMat = this.gameObject.GetComponentInChildren<SpriteRenderer>().material;
 		ObjMat.color = new Color(ObjMat.color.r, ObjMat.color.g, ObjMat.color.b, 0f);
 		start = true;
@@ -129,16 +129,16 @@ public class jumbo : MonoBehaviour
 			{
 				if (!ani.GetBool("Dead"))
 				{
-					O_Mark.gameObject.SetActive(value: true);
+					O_Mark.gameObject.SetActive(true);
 				}
 				else
 				{
-					O_Mark.gameObject.SetActive(value: false);
+					O_Mark.gameObject.SetActive(false);
 				}
 			}
 			else
 			{
-				O_Mark.gameObject.SetActive(value: false);
+				O_Mark.gameObject.SetActive(false);
 			}
 			// State 0 returns to within radius 7 of the origin; state 1 wanders there; state 2
 			// chases a player inside that radius; state 3 attacks.
@@ -196,7 +196,7 @@ public class jumbo : MonoBehaviour
 						num4 = -1;
 					}
 					// Waypoint 2-6 units from the origin on each axis, in a random quadrant.
-					nextpos = new Vector3(Random.Range(2f, 6f) * (float)num3, this.transform.position.y, Random.Range(2f, 6f) * (float)num4);
+					nextpos = new Vector3(Random.Range(2f, 6f) * num3, this.transform.position.y, Random.Range(2f, 6f) * num4);
 					nav.SetDestination(nextpos);
 					nav.Resume();
 					mdis = 1f;
@@ -240,7 +240,7 @@ public class jumbo : MonoBehaviour
 		}
 		else
 		{
-			O_Mark.gameObject.SetActive(value: false);
+			O_Mark.gameObject.SetActive(false);
 		}
 	}
 
@@ -263,7 +263,7 @@ public class jumbo : MonoBehaviour
 	private IEnumerator aton()
 	{
 		yield return 0;
-		ani.SetBool("At", value: true);
+		ani.SetBool("At", true);
 	}
 
 	/// <summary>
@@ -273,7 +273,7 @@ public class jumbo : MonoBehaviour
 	{
 		state = 0;
 		at = false;
-		ani.SetBool("At", value: false);
+		ani.SetBool("At", false);
 	}
 
 	public void Dead()

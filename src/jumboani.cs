@@ -34,7 +34,7 @@ public class jumboani : MonoBehaviour
 	{
 		yield return 0;
 		monsters.m_monsters.Dead_Effect_Sommon(new Vector3(this.transform.position.x, this.transform.position.y - 0.4f, this.transform.position.z));
-		Object.Destroy(this.gameObject.GetComponentInParent<monster>().gameObject);
-		Object.Destroy(m_J.Jumbo_save);
+		Destroy(this.gameObject.GetComponentInParent<monster>().gameObject);
+		Destroy(m_J.Jumbo_save);
 	}
 }

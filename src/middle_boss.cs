@@ -57,7 +57,7 @@ public class middle_boss : MonoBehaviour
 		// after 1 s.
 		if (hit)
 		{
-			alpha += 0.07f * (float)hitupdown;
+			alpha += 0.07f * hitupdown;
 			if (alpha < 0.5f)
 			{
 				alpha = 0.5f;
@@ -125,14 +125,14 @@ public class middle_boss : MonoBehaviour
 		int num = Random.Range(1, 3);
 		if (num == 1)
 		{
-			ani.SetBool("Attack", value: true);
+			ani.SetBool("Attack", true);
 			// Stores the bearing to the player in degrees, rotated so 0 is along +z, for attack 1
 			// to aim with.
-			angle = 0f - (Mathf.Atan2(base.transform.position.z - ch.player.transform.position.z, base.transform.position.x - ch.player.transform.position.x) * 180f / (float)Mathf.PI - 90f);
+			angle = -(Mathf.Atan2(this.transform.position.z - ch.player.transform.position.z, this.transform.position.x - ch.player.transform.position.x) * 180f / Mathf.PI - 90f);
 		}
 		else if (num == 2)
 		{
-			ani.SetBool("Attack2", value: true);
+			ani.SetBool("Attack2", true);
 		}
 		state = num;
 		nav.Stop();
@@ -155,7 +155,7 @@ public class middle_boss : MonoBehaviour
 	{
 		rtime = Random.Range(1.5f, 2f);
 		StartCoroutine("M_B_State0");
-		ani.SetBool("Rest", value: false);
+		ani.SetBool("Rest", false);
 		nav.Resume();
 		state = 0;
 	}
@@ -163,9 +163,9 @@ public class middle_boss : MonoBehaviour
 	public void Start_State3()
 	{
 		rtime = Random.Range(1f, 2f);
-		ani.SetBool("Attack", value: false);
-		ani.SetBool("Attack2", value: false);
-		ani.SetBool("Rest", value: true);
+		ani.SetBool("Attack", false);
+		ani.SetBool("Attack2", false);
+		ani.SetBool("Rest", true);
 		StartCoroutine("M_B_State3");
 		count = 0;
 		state = 3;
@@ -193,18 +193,18 @@ public class middle_boss : MonoBehaviour
 				if (hp <= 0)
 				{
 					camera_manager.m_Camera.On_B_Sommon(this.transform.position);
-					ani.SetBool("Dead", value: true);
+					ani.SetBool("Dead", true);
 					nav.Stop();
 					return;
 				}
 				nav.Stop();
 				Sound_Play(0, 1f);
-				ani.SetBool("Attack", value: false);
-				ani.SetBool("Attack2", value: false);
-				ani.SetBool("Rest", value: false);
+				ani.SetBool("Attack", false);
+				ani.SetBool("Attack2", false);
+				ani.SetBool("Rest", false);
 				StopCoroutine("M_B_State0");
 				StopCoroutine("M_B_State3");
-				ani.SetBool("Hit", value: true);
+				ani.SetBool("Hit", true);
 				// State -1 halts Update logic; something outside this class must restart the
 				// cycle, since M_B_Hittimer only clears hit.
 				state = -1;
@@ -219,19 +219,19 @@ public class middle_boss : MonoBehaviour
 			if (hp <= 0)
 			{
 				camera_manager.m_Camera.On_B_Sommon(this.transform.position);
-				ani.SetBool("Dead", value: true);
+				ani.SetBool("Dead", true);
 				nav.Stop();
 				return;
 			}
 			nav.Stop();
 			Sound_Play(0, 1f);
 			ch.player.boosattack = true;
-			ani.SetBool("Attack", value: false);
-			ani.SetBool("Attack2", value: false);
-			ani.SetBool("Rest", value: false);
+			ani.SetBool("Attack", false);
+			ani.SetBool("Attack2", false);
+			ani.SetBool("Rest", false);
 			StopCoroutine("M_B_State0");
 			StopCoroutine("M_B_State3");
-			ani.SetBool("Hit", value: true);
+			ani.SetBool("Hit", true);
 			state = -1;
 			hit = true;
 			StartCoroutine("M_B_Hittimer");
