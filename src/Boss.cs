@@ -123,9 +123,9 @@ public class Boss : MonoBehaviour
 			// balls.
 			if (++timer > 3)
 			{
-				Vector3 position2 = new Vector3(this.transform.position.x, 0.9f, this.transform.position.z);
-				GameObject gameObject = Instantiate(Ball, position2, Ball.transform.rotation, Etcs.transform);
-				gameObject.GetComponent<bossball>().Set_Init(0.05f, Random.Range(0, 360), 0);
+				Vector3 position = new Vector3(this.transform.position.x, 0.9f, this.transform.position.z);
+				GameObject ball = Instantiate(Ball, position, Ball.transform.rotation, Etcs.transform);
+				ball.GetComponent<bossball>().Set_Init(0.05f, Random.Range(0, 360), 0);
 				count++;
 				timer = 0;
 			}

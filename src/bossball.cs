@@ -24,12 +24,12 @@ public class bossball : MonoBehaviour
 	{
 		// Moves power units per frame along angle+180 degrees in the XZ plane; sin gives x, cos
 		// gives z.
-		float num = this.transform.position.x + power * Mathf.Sin((angle + 180f) * 3.141592f / 180f);
-		float num2 = this.transform.position.z + power * Mathf.Cos((angle + 180f) * 3.141592f / 180f);
-		Vector3 position = new Vector3(num, this.transform.position.y, num2);
+		float xx = this.transform.position.x + power * Mathf.Sin((angle + 180f) * 3.141592f / 180f);
+		float zz = this.transform.position.z + power * Mathf.Cos((angle + 180f) * 3.141592f / 180f);
+		Vector3 position = new Vector3(xx, this.transform.position.y, zz);
 		// Destroyed once outside the square of side 24 centred on the origin, though the position
 		// is still assigned this frame.
-		if (num < -12f || num > 12f || num2 > 12f || num2 < -12f)
+		if (xx < -12f || xx > 12f || zz > 12f || zz < -12f)
 		{
 			Destroy(this.gameObject);
 		}
@@ -59,8 +59,8 @@ public class bossball : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			Vector3 position = new Vector3(this.transform.position.x, 0.9f, this.transform.position.z);
-			GameObject gameObject = Instantiate(Ball, position, Ball.transform.rotation, Etcs.transform);
-			gameObject.GetComponent<bossball>().Set_Init(0.1f, angle + 90 * i, 1);
+			GameObject ball = Instantiate(Ball, position, Ball.transform.rotation, Etcs.transform);
+			ball.GetComponent<bossball>().Set_Init(0.1f, angle + 90 * i, 1);
 		}
 		Destroy(this.gameObject);
 	}

@@ -87,37 +87,36 @@ public class jumbo : MonoBehaviour
 			if (start)
 			{
 				// Fades in at 0.03 alpha per frame, about 34 frames to full.
-				float num = ObjMat.color.a + 0.03f;
-				if (num > 1f)
+				float alp = ObjMat.color.a + 0.03f;
+				if (alp > 1f)
 				{
-					num = 1f;
+					alp = 1f;
 					start = false;
 				}
-				ObjMat.color = new Color(ObjMat.color.r, ObjMat.color.g, ObjMat.color.b, num);
+				ObjMat.color = new Color(ObjMat.color.r, ObjMat.color.g, ObjMat.color.b, alp);
 			}
 			nav.speed = speed;
 			if (this.gameObject.transform.position != new Vector3(nav.transform.position.x, this.transform.position.y, nav.transform.position.z))
 			{
-				float num2 = 0f;
 				// Picks one of four facing directions from the agent's yaw in 90-degree sectors
 				// centred on 0, 90, 180, 270.
-				num2 = ((!(nav.gameObject.transform.eulerAngles.y < 0f)) ? nav.gameObject.transform.eulerAngles.y : (360f - nav.gameObject.transform.eulerAngles.y));
-				if (num2 > 315f || num2 <= 45f)
+				float yaw = nav.gameObject.transform.eulerAngles.y < 0f ? 360f - nav.gameObject.transform.eulerAngles.y : nav.gameObject.transform.eulerAngles.y;
+				if (yaw > 315f || yaw <= 45f)
 				{
 					ani.SetFloat("X", 0f);
 					ani.SetFloat("Y", 1f);
 				}
-				else if (num2 > 45f && num2 <= 135f)
+				else if (yaw > 45f && yaw <= 135f)
 				{
 					ani.SetFloat("X", 1f);
 					ani.SetFloat("Y", 0f);
 				}
-				else if (num2 > 135f && num2 <= 225f)
+				else if (yaw > 135f && yaw <= 225f)
 				{
 					ani.SetFloat("X", 0f);
 					ani.SetFloat("Y", -1f);
 				}
-				else if (num2 > 225f && num2 <= 315f)
+				else if (yaw > 225f && yaw <= 315f)
 				{
 					ani.SetFloat("X", -1f);
 					ani.SetFloat("Y", 0f);
@@ -144,8 +143,8 @@ public class jumbo : MonoBehaviour
 			// chases a player inside that radius; state 3 attacks.
 			if (state == 0)
 			{
-				Vector3 vector = new Vector3(0f, this.transform.position.y, 0f);
-				cdis = Vector3.Distance(vector, this.transform.position);
+				Vector3 center = new Vector3(0f, this.transform.position.y, 0f);
+				cdis = Vector3.Distance(center, this.transform.position);
 				if (cdis < 7f)
 				{
 					state = 1;
@@ -153,7 +152,7 @@ public class jumbo : MonoBehaviour
 				}
 				else
 				{
-					nav.SetDestination(vector);
+					nav.SetDestination(center);
 					nav.Resume();
 				}
 			}
@@ -164,8 +163,8 @@ public class jumbo : MonoBehaviour
 				{
 					state = 0;
 				}
-				Vector3 vector2 = new Vector3(ch.player.transform.position.x, this.transform.position.y, ch.player.transform.position.z);
-				pdis = Vector3.Distance(vector2, new Vector3(0f, this.transform.position.y, 0f));
+				Vector3 playerpos = new Vector3(ch.player.transform.position.x, this.transform.position.y, ch.player.transform.position.z);
+				pdis = Vector3.Distance(playerpos, new Vector3(0f, this.transform.position.y, 0f));
 				if (pdis < 7f)
 				{
 					state = 2;
@@ -177,26 +176,26 @@ public class jumbo : MonoBehaviour
 				}
 				if (mdis < 1f)
 				{
-					int num3 = 1;
-					int num4 = 1;
+					int xsign = 1;
+					int zsign = 1;
 					if (Random.Range(1, 3) == 1)
 					{
-						num3 = 1;
+						xsign = 1;
 					}
 					else
 					{
-						num3 = -1;
+						xsign = -1;
 					}
 					if (Random.Range(1, 3) == 1)
 					{
-						num4 = 1;
+						zsign = 1;
 					}
 					else
 					{
-						num4 = -1;
+						zsign = -1;
 					}
 					// Waypoint 2-6 units from the origin on each axis, in a random quadrant.
-					nextpos = new Vector3(Random.Range(2f, 6f) * num3, this.transform.position.y, Random.Range(2f, 6f) * num4);
+					nextpos = new Vector3(Random.Range(2f, 6f) * xsign, this.transform.position.y, Random.Range(2f, 6f) * zsign);
 					nav.SetDestination(nextpos);
 					nav.Resume();
 					mdis = 1f;
@@ -210,8 +209,8 @@ public class jumbo : MonoBehaviour
 			else if (state == 2)
 			{
 				cdis = Vector3.Distance(new Vector3(0f, this.transform.position.y, 0f), this.transform.position);
-				Vector3 vector3 = new Vector3(ch.player.transform.position.x, this.transform.position.y, ch.player.transform.position.z);
-				pdis = Vector3.Distance(vector3, new Vector3(0f, this.transform.position.y, 0f));
+				Vector3 playerpos = new Vector3(ch.player.transform.position.x, this.transform.position.y, ch.player.transform.position.z);
+				pdis = Vector3.Distance(playerpos, new Vector3(0f, this.transform.position.y, 0f));
 				pjdis = Vector3.Distance(this.transform.position, ch.player.transform.position);
 				if (cdis > 7f)
 				{
@@ -228,7 +227,7 @@ public class jumbo : MonoBehaviour
 				}
 				else
 				{
-					nav.SetDestination(vector3);
+					nav.SetDestination(playerpos);
 					nav.Resume();
 				}
 			}
