@@ -29,7 +29,7 @@ public class Item_num : MonoBehaviour {
 		count_Item1 = 1;
 		// A value no count will match, so the first Update always draws the digits.
 		save_item1 = -999999;
-		GameObject nnn = (GameObject)Instantiate (Num, new Vector3 (0, 0, 0), Num.transform.rotation, gameObject.transform);
+		GameObject nnn = Instantiate (Num, new Vector3 (0, 0, 0), Num.transform.rotation, gameObject.transform);
 		nnn.GetComponent<RectTransform> ().localPosition = new Vector3 (posx, 211, 0);
 		Nums =gameObject.GetComponentsInChildren<Image>();
 		Back_trans = Back_img.GetComponent<RectTransform> ();
@@ -144,7 +144,7 @@ public class Item_num : MonoBehaviour {
 			RectTransform nn = Nums [i].GetComponent<RectTransform> ();
 			nn.localPosition = new Vector3 (nn.localPosition.x + 15, nn.localPosition.y, 0);
 		}
-		GameObject nnn = (GameObject)Instantiate (Num, new Vector3 (0, 0, 0), Num.transform.rotation, gameObject.transform);
+		GameObject nnn = Instantiate (Num, new Vector3 (0, 0, 0), Num.transform.rotation, gameObject.transform);
 		// Each new digit sits 15 units further left while existing ones shift 15 right, keeping
 		// the number centred.
 		nnn.GetComponent<RectTransform> ().localPosition = new Vector3 (posx - 25 * count_Item1 + 10 * count_Item1, 211, 0);

@@ -120,7 +120,7 @@ public class Start_In_UI : MonoBehaviour {
 
                 PlayerPrefs.SetInt(Game_Save.Gs.S_Use_Item[state],1);
                 Game_Save.Gs.Use_Item[state] = true;
-                Start_Money.instance.GetComponent<Start_Money>().Set_money();
+                Start_Money.instance.Set_money();
             }else{
                 Main_sound.instance.Sound_Play(2,1f,false);
                 Popup.gameObject.SetActive(true);

@@ -87,8 +87,7 @@ public class Start_Money : MonoBehaviour
             }
             for (int i = rate - 1; i >= 0; i--)
             {
-                GameObject go = null;
-                go = Instantiate(O_Num, O_Num.transform.position, O_Num.transform.rotation, O_Nums.transform);
+                GameObject go = Instantiate(O_Num, O_Num.transform.position, O_Num.transform.rotation, O_Nums.transform);
                 // Digits are placed 35 units apart leftward from x, so the number grows to the
                 // left.
                 go.GetComponent<RectTransform>().localPosition = new Vector3(x - 35f * i, y, 0f);

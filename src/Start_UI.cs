@@ -37,7 +37,7 @@ public class Start_UI : MonoBehaviour {
 				if (!exit) {
 					Map.SetActive (true);
 					Start_Money.instance.gameObject.SetActive(true);
-					Start_Money.instance.GetComponent<Start_Money>().Set_money();
+					Start_Money.instance.Set_money();
 					Map.GetComponent<Start_In_UI>().Set_state(0);
 					Map.GetComponent<Start_In_UI>().Set_on();
 					menuOn = true;

@@ -28,7 +28,7 @@ public class c_items : MonoBehaviour {
 	/// </summary>
 	public void create_c_item(int count, float x, float y, int cou) {
 		for (int i = 0; i < count; i++) {
-			GameObject G = Instantiate (C_item, C_item.transform.position, C_item.transform.rotation, gameObject.transform) as GameObject;
+			GameObject G = Instantiate (C_item, C_item.transform.position, C_item.transform.rotation, gameObject.transform);
 			G.GetComponent<RectTransform> ().localPosition = new Vector3 (x, y, 0);
 			G.GetComponent<c_item>().count = cou;
 		}

@@ -59,7 +59,7 @@ public class gold : MonoBehaviour {
 				for (int i = 0; i < 2; i++) {
 					GameObject forem = result_manager.instance.O_Goldef;
 
-					GameObject nnn =  (GameObject)Instantiate (forem, 
+					GameObject nnn = Instantiate (forem, 
 						forem.transform.position, forem.transform.rotation, result_manager.instance.O_Goldefs.transform);
 					nnn.GetComponent<RectTransform> ().localPosition = 
 						new Vector3 (RT_trans.localPosition.x, RT_trans.localPosition.y, 0);

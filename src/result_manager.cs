@@ -213,7 +213,7 @@ public class result_manager : MonoBehaviour {
                         F = Items[j].GetComponent<RectTransform>();
                         F.localPosition = new Vector3(F.localPosition.x + 15, F.localPosition.y, 0);
                     }
-                    Items[saveitemc[i]] = (GameObject)Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
+                    Items[saveitemc[i]] = Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
                     Items[saveitemc[i]].GetComponent<RectTransform>().localPosition = new Vector3(item_pos_x[i] - 32 * saveitemc[i] + 15 * saveitemc[i], 100, 0);
                     tenitem[i] *= 10;
                     saveitemc[i]++;
@@ -359,8 +359,7 @@ public class result_manager : MonoBehaviour {
     {
         for (int i = 0; i < count; i++)
         {
-            GameObject Go;
-            Go = (GameObject)Instantiate(Gold, Gold.transform.position, Gold.transform.rotation, Golds.transform);
+            GameObject Go = Instantiate(Gold, Gold.transform.position, Gold.transform.rotation, Golds.transform);
             Go.GetComponent<RectTransform>().localPosition = new Vector3(x, y, 0);
             Go.GetComponent<gold>().money = gold;
             Go.GetComponent<gold>().crash = cras;
@@ -383,7 +382,7 @@ public class result_manager : MonoBehaviour {
                 crash = true;
             }
         On_Result = true;
-         LevelNum = (GameObject)Instantiate(Level, Level.transform.position, Level.transform.rotation, Nums.transform);
+         LevelNum = Instantiate(Level, Level.transform.position, Level.transform.rotation, Nums.transform);
         LevelNum.GetComponent<RectTransform>().localPosition = new Vector3(169, 235, 0);
         // count ends up as the digit count plus one, e.g. 345 goes 345, 34, 3, 0 and gives 4, and
         // 0 gives 1. The extra slot takes the digit that Update adds when the animated count rolls
@@ -404,19 +403,19 @@ public class result_manager : MonoBehaviour {
             if (j == 0)
             {
                 Item1Num = new GameObject[count];
-                Item1Num[0] = (GameObject)Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
+                Item1Num[0] = Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
                 Item1Num[0].GetComponent<RectTransform>().localPosition = new Vector3(-127, 100, 0);
             }
             else if (j == 1)
             {
                 Item2Num = new GameObject[count];
-                Item2Num[0] = (GameObject)Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
+                Item2Num[0] = Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
                 Item2Num[0].GetComponent<RectTransform>().localPosition = new Vector3(4, 100, 0);
             }
             else if (j == 2)
             {
                 Item3Num = new GameObject[count];
-                Item3Num[0] = (GameObject)Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
+                Item3Num[0] = Instantiate(Num, Num.transform.position, Num.transform.rotation, Nums.transform);
                 Item3Num[0].GetComponent<RectTransform>().localPosition = new Vector3(131, 100, 0);
             }
             count = 1;
@@ -503,8 +502,7 @@ public class result_manager : MonoBehaviour {
             // the positions run -30, 15, 60, 105.
             for (int i = m_count - 1; i >= 0; i--)
             {
-                GameObject Go;
-                Go = (GameObject)Instantiate(O_Num, O_Num.transform.position, O_Num.transform.rotation, O_Nums.transform);
+                GameObject Go = Instantiate(O_Num, O_Num.transform.position, O_Num.transform.rotation, O_Nums.transform);
                 Go.GetComponent<RectTransform>().localPosition = new Vector3(x - (45 * i), y, 0);
             }
             // Collects every Image under O_Nums, so that parent must hold only these digit images.
