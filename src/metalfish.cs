@@ -33,7 +33,7 @@ public class metalfish : MonoBehaviour {
     void OnTriggerEnter (Collider other) {
         // noMove prevents grabbing an already held player, and the Dead check prevents a second
         // grab while dying.
-        if ((other).tag == "Player" && !ch.player.noMove && !Ani.GetBool ("Dead")) {
+        if (other.tag == "Player" && !ch.player.noMove && !Ani.GetBool ("Dead")) {
             ch.player.Dontmove (this.transform.position.x, this.transform.position.z);
             Ani.SetBool ("Attack", true);
             StartCoroutine ("deadtimer");

@@ -59,7 +59,7 @@ public class niddle : MonoBehaviour {
     }
     void OnTriggerEnter (Collider other) {
         // The player's hit, muzuk and dead flags stop repeated or post-death damage.
-        if ((other).tag == "Player" && !ch.player.hit && !ch.player.muzuk && !ch.player.dead) {
+        if (other.tag == "Player" && !ch.player.hit && !ch.player.muzuk && !ch.player.dead) {
             ch.player.hp -= 1;
             ch.player.Play_hit_sound ();
             ch.player.On_hit ();

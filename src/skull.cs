@@ -199,7 +199,7 @@ public class skull : MonoBehaviour {
     }
     void OnTriggerEnter (Collider other) {
         // Also checks the player's animator Dead state, so a dying player takes no further damage.
-        if ((other).tag == "Player" && !ch.player.hit && !nohit && !ani.GetBool ("Dead") && !ch.player.muzuk && !ch.player.chani.GetBool ("Dead")) {
+        if (other.tag == "Player" && !ch.player.hit && !nohit && !ani.GetBool ("Dead") && !ch.player.muzuk && !ch.player.chani.GetBool ("Dead")) {
             Audio.Play ();
             ch.player.hp -= damage;
             ch.player.On_hit ();
@@ -215,14 +215,14 @@ public class skull : MonoBehaviour {
     /// Overlapping skulls push each other 0.05 per physics step on each axis to separate.
     /// </summary>
     void OnTriggerStay (Collider other) {
-        if ((other).tag == "skull") {
-            if ((other).transform.position.x <= this.transform.position.x) {
+        if (other.tag == "skull") {
+            if (other.transform.position.x <= this.transform.position.x) {
 
                 this.transform.position = new Vector3 (this.transform.position.x + 0.05f, this.transform.position.y, this.transform.position.z);
             } else {
                 this.transform.position = new Vector3 (this.transform.position.x - 0.05f, this.transform.position.y, this.transform.position.z);
             }
-            if ((other).transform.position.z <= this.transform.position.z) {
+            if (other.transform.position.z <= this.transform.position.z) {
 
                 this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z + 0.05f);
             } else {

@@ -21,7 +21,7 @@ public class thunder : MonoBehaviour {
         Destroy (this.gameObject);
     }
     void OnTriggerEnter (Collider col) {
-        if ((col).tag == "Player" && !ch.player.hit && !ch.player.muzuk && !ch.player.dead) {
+        if (col.tag == "Player" && !ch.player.hit && !ch.player.muzuk && !ch.player.dead) {
             ch.player.hp -= 1;
             ch.player.Play_hit_sound ();
             ch.player.On_hit ();
