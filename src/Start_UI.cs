@@ -54,7 +54,7 @@ public class Start_UI : MonoBehaviour {
 				else {
 					Main_Window.Ani.SetBool("Open", false);
 					mainmenu_camera.instance.check_ch_On ();
-					mainmenu_camera.instance.state = 1;
+					mainmenu_camera.instance.state = STATE.STATE_UPGRADE;
 					mainmenu_camera.instance.menuOn = false;
 					mainmenu_camera.instance.Selectmenu = true;
 					on_ch = false;

@@ -46,7 +46,7 @@ public class ghost : MonoBehaviour
 
         // Angle in degrees from the ghost toward the player, measured so 0 points along +z, brought
         // into 0..360 for the facing branches.
-        angle = -(Mathf.Atan2(transform.position.z - ch.player.transform.position.z, transform.position.x - ch.player.transform.position.x) * 180 / 3.1415927f - 90);
+        angle = -(Mathf.Atan2(transform.position.z - ch.player.transform.position.z, transform.position.x - ch.player.transform.position.x) * 180 / Mathf.PI - 90);
         if (angle < 0) angle += 360;
         if (angle >= 315 || (angle >= 0 && angle < 45))
         {

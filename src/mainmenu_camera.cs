@@ -23,7 +23,7 @@ public class mainmenu_camera : MonoBehaviour {
         // The static instance is set in Start, so it is null to any code that runs before then.
         instance = this;
         mainmenu_cam = gameObject.GetComponent<Camera>();
-        Game_Start_Vec = new Vector3(-4, 9, -040);
+        Game_Start_Vec = new Vector3(-4, 9, -40);
         Quit_Vec = new Vector3(-6, 10, -5);
         Make_Ch_Vec = new Vector3(3, 13, -14);
         Credit_Vec = new Vector3(13, 10, -0.6f);
@@ -55,30 +55,30 @@ public class mainmenu_camera : MonoBehaviour {
                     gotorot = Game_Start_Rot;
                     Main_Window.Ani.SetBool("Open", true);
                     Light.SetActive(true);
-                    state = 0;
+                    state = STATE.STATE_GAMESTART;
                 }
                 else if (hit.transform.tag == "MakeCh")
                 {
                     gotovec = Make_Ch_Vec;
                     gotorot = Make_Ch_Rot;
-                    state = 1;
+                    state = STATE.STATE_UPGRADE;
                 }
                 else if (hit.transform.tag == "Quit")
                 {
                     Main_Door.Ani.SetBool("Open", true);
                     gotovec = Quit_Vec;
                     gotorot = Quit_Rot;
-                    state = 2;
+                    state = STATE.STATE_QUIT;
                 }
                 else if (hit.transform.tag == "Credit")
                 {
                     Menu_button.SetActive(false);
                     // The credit view sets its pitch at once, before the lerp toward Credit_Rot
                     // starts.
-                    transform.eulerAngles = new Vector3(30, -0, 0);
+                    transform.eulerAngles = new Vector3(30, 0, 0);
                     gotovec = Credit_Vec;
                     gotorot = Credit_Rot;
-                    state = 3;
+                    state = STATE.STATE_CREDIT;
                 }
                 else if (hit.transform.tag == "basket")
                 {
@@ -97,7 +97,7 @@ public class mainmenu_camera : MonoBehaviour {
         }
         if (Selectmenu == true)
         {
-            if(state == 0)
+            if(state == STATE.STATE_GAMESTART)
             {
                 if(transform.position != gotovec)
                 {
@@ -117,7 +117,7 @@ public class mainmenu_camera : MonoBehaviour {
                     transform.position = Vector3.Lerp(transform.position, gotovec, 10 * Time.deltaTime);
                     // Rotation is not lerped only for the start view when the target is (-0.5,
                     // 5.7, -7).
-                    if((state != 0) || (gotovec != new Vector3(-0.5f, 5.7f, -7)))
+                    if((state != STATE.STATE_GAMESTART) || (gotovec != new Vector3(-0.5f, 5.7f, -7)))
                     {
                         transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, gotorot, 8 * Time.deltaTime);
                     }
@@ -128,14 +128,14 @@ public class mainmenu_camera : MonoBehaviour {
                     transform.eulerAngles = gotorot;
                     // The start view moves in two legs: Game_Start_Vec is (-4, 9, -40), so on
                     // arriving there the target is switched to (-4, 9, -10) for a second approach.
-                    if (state == 0 && gotovec == new Vector3(-4, 9, -40))
+                    if (state == STATE.STATE_GAMESTART && gotovec == new Vector3(-4, 9, -40))
                     {
                         gotovec = new Vector3(-4, 9, -10);
                     }
                     menuOn = true;
                 }
             }
-            else if (state == 0)
+            else if (state == STATE.STATE_GAMESTART)
             {
                 // This second leg runs only after menuOn is set, so it is reached only through the
                 // start view's first leg.
@@ -144,7 +144,7 @@ public class mainmenu_camera : MonoBehaviour {
                     if (Vector3.Distance(transform.position, gotovec) > 0.1f)
                     {
                         transform.position = Vector3.Lerp(transform.position, gotovec, 10 * Time.deltaTime);
-                        if ((state != 0) || (gotovec != new Vector3(-0.5f, 5.7f, -7)))
+                        if ((state != STATE.STATE_GAMESTART) || (gotovec != new Vector3(-0.5f, 5.7f, -7)))
                         {
                             transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, gotorot, 8 * Time.deltaTime);
                         }
@@ -190,6 +190,6 @@ public class mainmenu_camera : MonoBehaviour {
     {
         gotovec = Make_Ch_Vec;
         gotorot = Make_Ch_Rot;
-        state = 1;
+        state = STATE.STATE_UPGRADE;
     }
 }
