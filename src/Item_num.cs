@@ -102,7 +102,7 @@ public class Item_num : MonoBehaviour {
 				Down_ten ();
 			}
 			if (save_item1 != Item_manager.Im.Item_count[state]) {
-				int tyepnum = ten_H_Item1;
+				int place = ten_H_Item1;
 				int num = Item_manager.Im.Item_count[state];
 				// Negative counts display as 0.
 				if (num < 0) {
@@ -111,9 +111,9 @@ public class Item_num : MonoBehaviour {
 				// Fills digits from Nums[count-1] down to Nums[0], most significant first; e.g.
 				// 472 with 1000 gives 4, 7, 2.
 				for (int j = count_Item1 - 1; j >= 0; j--) {
-					tyepnum /= 10;
-					Nums[j].sprite = Item_manager.Im.Num_Image[num / tyepnum];
-					num %= tyepnum;
+					place /= 10;
+					Nums[j].sprite = Item_manager.Im.Num_Image[num / place];
+					num %= place;
 				}
 				save_item1 = Item_manager.Im.Item_count[state];
 			}
@@ -125,15 +125,15 @@ public class Item_num : MonoBehaviour {
 				Down_ten ();
 			}
 			if (save_item1 != GamePlay.m_GamePlay.item_num [state]) {
-				int tyepnum = ten_H_Item1;
+				int place = ten_H_Item1;
 				int num = GamePlay.m_GamePlay.item_num [state];
 				if (num < 0) {
 					num = 0;
 				}
 				for (int j = count_Item1 - 1; j >= 0; j--) {
-					tyepnum /= 10;
-					Nums[j].sprite = Item_manager.Im.Num_Image[num / tyepnum];
-					num %= tyepnum;
+					place /= 10;
+					Nums[j].sprite = Item_manager.Im.Num_Image[num / place];
+					num %= place;
 				}
 				save_item1 = GamePlay.m_GamePlay.item_num [state];
 			}

@@ -15,10 +15,6 @@ public class doors : MonoBehaviour
     public AudioClip[] C_Audio;
     AudioSource Audio;
 
-    public doors()
-    {
-    }
-
     private void Start()
     {
         Audio = gameObject.GetComponent<AudioSource>();

@@ -11,7 +11,7 @@ public class grave : MonoBehaviour
     public GameObject[] Monster;
     public ParticleSystem Bat;
     GameObject prevMonster;
-    GameObject Monsetrs;
+    GameObject Monsters;
 
     public int NowMonster;
     public Animator ani;
@@ -26,7 +26,7 @@ public class grave : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Monsetrs = GameObject.Find("monsters").gameObject;
+        Monsters = GameObject.Find("monsters").gameObject;
         prevMonster = null;
         NowMonster = 0;
         MaxMonster = 3;
@@ -304,7 +304,7 @@ public class grave : MonoBehaviour
                         Monster[0].GetComponent<skull>().gravenum = num;
 
 
-                        prevMonster = Instantiate(Monster[0], tt, Monster[0].transform.rotation, Monsetrs.transform);
+                        prevMonster = Instantiate(Monster[0], tt, Monster[0].transform.rotation, Monsters.transform);
 
                         NowMonster += 1;
 
@@ -323,7 +323,7 @@ public class grave : MonoBehaviour
                     float a = this.gameObject.transform.position.x + 2.4f * Mathf.Sin((pp + 180) * 3.141592f / 180);
                     float b = this.gameObject.transform.position.z + 2.4f * Mathf.Cos((pp + 180) * 3.141592f / 180);
                     Vector3 tt = new Vector3(a, 0.3716f, b);
-                    Instantiate(Monster[1], tt, Monster[1].transform.rotation, Monsetrs.transform);
+                    Instantiate(Monster[1], tt, Monster[1].transform.rotation, Monsters.transform);
 
                     monsters.m_monsters.monster_count += 1;
                     ani.SetBool("open", true);
@@ -338,7 +338,7 @@ public class grave : MonoBehaviour
                     float a = this.gameObject.transform.position.x + 2.4f * Mathf.Sin((pp + 180) * 3.141592f / 180);
                     float b = this.gameObject.transform.position.z + 2.4f * Mathf.Cos((pp + 180) * 3.141592f / 180);
                     Vector3 tt = new Vector3(a, 0.817f, b);
-                    Instantiate(Monster[2], tt, Monster[2].transform.rotation, Monsetrs.transform);
+                    Instantiate(Monster[2], tt, Monster[2].transform.rotation, Monsters.transform);
 
                     monsters.m_monsters.monster_count += 1;
                     ani.SetBool("open", true);

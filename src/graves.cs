@@ -11,10 +11,6 @@ public class graves : MonoBehaviour
 
     public AudioClip[] C_Audio;
 
-    public graves()
-    {
-
-    }
     // Start is called before the first frame update
     void Start()
     {
